@@ -17,15 +17,8 @@ namespace App.Etbj
     /// Each Get method appends to the shared json builder and reports through strCode and strMsg,
     /// so one instance serves a single call.
     /// </summary>
-    public class CheckupRecordHandler
+    public partial class CheckupRecordHandler
     {
-        private loginCzy currentOperator;
-        private HttpRequest request;
-
-        private string strCode;
-        private string strMsg;
-        private StringBuilder json;
-
         public string GetYypjList()
         {
             try

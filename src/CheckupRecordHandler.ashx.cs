@@ -1,12 +1,42 @@
 using db;
+using JGeneral;
 using Newtonsoft.Json;
 using System;
+using System.Reflection;
 using System.Web;
 
 namespace App.Etbj
 {
-    public partial class CheckupRecordHandler
+    public partial class CheckupRecordHandler : IHttpHandler
     {
+        /// <summary>
+        /// The constructor ASP.NET makes the handler with. Each request is served by an instance
+        /// of its own, made in ProcessRequest.
+        /// </summary>
+        public CheckupRecordHandler()
+        {
+        }
+
+        public bool IsReusable => false;
+
+        /// <summary>
+        /// Calls the action that request["action"] names, a public parameterless method of this
+        /// class that returns the reply, and writes that reply. Any other name gets a 400 reply.
+        /// </summary>
+        public void ProcessRequest(HttpContext context)
+        {
+            context.Response.ContentType = "application/json";
+            string name = context.Request["action"] ?? string.Empty;
+            MethodInfo action = typeof(CheckupRecordHandler).GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+            if (action == null || action.ReturnType != typeof(string))
+            {
+                context.Response.StatusCode = 400;
+                context.Response.Write(JString.CallBackCode(StatusCode._400, "未知的操作:" + name, "data", string.Empty));
+                return;
+            }
+            context.Response.Write((string)action.Invoke(new CheckupRecordHandler(context.Request, null), null));
+        }
+
         /// <summary>
         /// Overwrites the fields of an existing AgeRange in place from the request, so the caller
         /// should load the stored record first. A numeric field that is absent or sent as an empty

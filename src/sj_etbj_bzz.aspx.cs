@@ -13,16 +13,6 @@ using eroStandComm;
 namespace App.Etbj {
     public partial class CheckupRecordHandler {
 
-        private loginCzy currentOperator;
-        private HttpRequest request;
-        private string strCode;
-        private string strMsg;
-        StringBuilder json;
-        int pageCurrent;
-        int pageSize;
-        int rangeStart;
-        int rangeEnd;
-
         public string AddDxptzsk() {
             try {
                 if (bLoginCzy.AppCheckOperator(currentOperator, "dm_dxpt_zsk", "add", ref strCode, ref strMsg)) {
@@ -524,15 +514,6 @@ namespace App.Etbj {
                     strwhere.Append(" and gsd_dqid like ''" + currentOperator.dqid_xq + "%''");//地区
                 }
             }
-        }
-
-        /// <summary>
-        /// SQL字符串转义
-        /// </summary>
-        private static string SqlText(string value) {
-            // Doubles each single quote so the value stays inside one quoted literal. Null is
-            // returned as null.
-            return value == null ? null : value.Replace("'", "''");
         }
 
         /// <summary>

@@ -1,0 +1,843 @@
+-- The schema of the records (PostgreSQL). The code names its tables SQL Server's way,
+-- etbj.dbo.<table>: database etbj, schema dbo. Reloading drops and makes everything anew.
+drop schema if exists dbo cascade;
+create schema dbo;
+
+create table dbo.bz_et_bjzs (
+    bjzsid varchar(50) not null,
+    yhid varchar(50) not null,
+    bbh timestamp,
+    cjczyid varchar(50),
+    cjczyxm varchar(500),
+    cjrq timestamp,
+    gxczyid varchar(50),
+    gxczyxm varchar(500),
+    gxrq timestamp,
+    hlwy varchar(500),
+    last_modified timestamp,
+    nl1 integer,
+    nl2 integer,
+    qsyl integer,
+    szfy varchar(500),
+    yl1 integer,
+    yl2 integer,
+    ylyd varchar(500),
+    zltlfy varchar(500),
+    zltlpy varchar(500),
+    zt smallint,
+    zzyl integer,
+    primary key (bjzsid, yhid)
+);
+
+create table dbo.bz_et_bzzd (
+    bzzdid varchar(50) not null,
+    yhid varchar(50) not null,
+    dl varchar(500),
+    yl integer,
+    mc varchar(500),
+    primary key (bzzdid, yhid)
+);
+
+create table dbo.bz_et_bzzd_dz (
+    bzzdmxid varchar(50) not null,
+    yhid varchar(50) not null,
+    bzzdid varchar(50),
+    last_modified timestamp,
+    sm varchar(500),
+    xh integer,
+    zd varchar(500),
+    primary key (bzzdmxid, yhid)
+);
+
+create table dbo.bz_et_bzzd_hj (
+    bzzdmxid varchar(50) not null,
+    yhid varchar(50) not null,
+    bzzdid varchar(50),
+    last_modified timestamp,
+    sm varchar(500),
+    xh integer,
+    zd varchar(500),
+    primary key (bzzdmxid, yhid)
+);
+
+create table dbo.bz_et_bzzd_hl (
+    bzzdmxid varchar(50) not null,
+    yhid varchar(50) not null,
+    bzzdid varchar(50),
+    last_modified timestamp,
+    sm varchar(500),
+    xh integer,
+    zd varchar(500),
+    primary key (bzzdmxid, yhid)
+);
+
+create table dbo.bz_et_bzzd_ss (
+    bzzdmxid varchar(50) not null,
+    yhid varchar(50) not null,
+    bzzdid varchar(50),
+    last_modified timestamp,
+    sm varchar(500),
+    xh integer,
+    zd varchar(500),
+    primary key (bzzdmxid, yhid)
+);
+
+create table dbo.bz_et_bzzd_yy (
+    bzzdmxid varchar(50) not null,
+    yhid varchar(50) not null,
+    bzzdid varchar(50),
+    last_modified timestamp,
+    sm varchar(500),
+    xh integer,
+    zd varchar(500),
+    primary key (bzzdmxid, yhid)
+);
+
+create table dbo.bz_et_za_bjzd (
+    bzzdid varchar(50) not null,
+    yhid varchar(50) not null,
+    last_modified timestamp,
+    lb varchar(500),
+    sm varchar(500),
+    primary key (bzzdid, yhid)
+);
+
+create table dbo.bz_et_za_bjzdmx (
+    bzzdmxid varchar(50) not null,
+    yhid varchar(50) not null,
+    bzzdid varchar(50),
+    last_modified timestamp,
+    xh integer,
+    zd varchar(500),
+    primary key (bzzdmxid, yhid)
+);
+
+create table dbo.dm_dxpt_zsk (
+    sjid varchar(50) not null,
+    yhid varchar(50) not null,
+    bbh timestamp,
+    last_modified timestamp,
+    lbid varchar(50),
+    nl_s smallint,
+    nl_y smallint,
+    rl integer,
+    ty boolean,
+    xh smallint,
+    xx varchar(500),
+    yl smallint,
+    zl smallint,
+    zt smallint,
+    primary key (sjid, yhid)
+);
+
+create table dbo.dm_et_hyjc_mb (
+    mbid varchar(50) not null,
+    yhid varchar(50) not null,
+    bz varchar(500),
+    cjczyid varchar(50),
+    cjczyxm varchar(500),
+    cjrq timestamp,
+    dm varchar(500),
+    dwid varchar(50),
+    gy boolean,
+    mblb varchar(500),
+    mblb_mc varchar(500),
+    mbmc varchar(500),
+    zt smallint,
+    primary key (mbid, yhid)
+);
+
+create table dbo.dm_et_hyjc_mbmx (
+    sjid varchar(50) not null,
+    yhid varchar(50) not null,
+    mbid varchar(50),
+    scczyxm varchar(500),
+    scrq timestamp,
+    sx smallint,
+    ty boolean,
+    xmid varchar(50),
+    zt smallint,
+    primary key (sjid, yhid)
+);
+
+create table dbo.dm_etbj_tjyyb (
+    sjid varchar(50) not null,
+    yhid varchar(50) not null,
+    jsts_tq smallint,
+    txts_tc smallint,
+    txts_tq smallint,
+    y1 boolean,
+    y10 boolean,
+    y11 boolean,
+    y12 boolean,
+    y13 boolean,
+    y14 boolean,
+    y15 boolean,
+    y16 boolean,
+    y17 boolean,
+    y18 boolean,
+    y19 boolean,
+    y2 boolean,
+    y20 boolean,
+    y21 boolean,
+    y22 boolean,
+    y23 boolean,
+    y24 boolean,
+    y25 boolean,
+    y26 boolean,
+    y27 boolean,
+    y28 boolean,
+    y29 boolean,
+    y3 boolean,
+    y30 boolean,
+    y31 boolean,
+    y32 boolean,
+    y33 boolean,
+    y34 boolean,
+    y35 boolean,
+    y36 boolean,
+    y4 boolean,
+    y42 boolean,
+    y48 boolean,
+    y5 boolean,
+    y54 boolean,
+    y6 boolean,
+    y60 boolean,
+    y66 boolean,
+    y7 boolean,
+    y72 boolean,
+    y78 boolean,
+    y8 boolean,
+    y84 boolean,
+    y9 boolean,
+    primary key (sjid, yhid)
+);
+
+create table dbo.dm_etzqfz_wspfff (
+    pfffid varchar(50) not null,
+    yhid varchar(50) not null,
+    xmid varchar(50),
+    th integer,
+    mc varchar(500),
+    primary key (pfffid, yhid)
+);
+
+create table dbo.dm_etzqfz_wsxmdm (
+    xmid varchar(50) not null,
+    yhid varchar(50) not null,
+    mc varchar(500),
+    primary key (xmid, yhid)
+);
+
+create table dbo.dm_fybj_ywzb (
+    zbid varchar(50) not null,
+    yhid varchar(50) not null,
+    zblb varchar(500),
+    zbxl varchar(500),
+    zb_nf integer,
+    zbjb integer,
+    mc varchar(500),
+    primary key (zbid, yhid)
+);
+
+create table dbo.dm_hyjcxm (
+    xmid varchar(50) not null,
+    yhid varchar(50) not null,
+    mc varchar(500),
+    bzz varchar(500),
+    zfw varchar(500),
+    lb1 varchar(500),
+    zt smallint,
+    primary key (xmid, yhid)
+);
+
+create table dbo.dm_jtet_bjzd (
+    sjid integer not null,
+    yhid varchar(50) not null,
+    bh varchar(500),
+    last_modified timestamp,
+    lr varchar(500),
+    syz_jb varchar(500),
+    syz_qd varchar(500),
+    primary key (sjid, yhid)
+);
+
+create table dbo.dm_qsz_zdsm (
+    sjid varchar(50) not null,
+    yhid varchar(50) not null,
+    bm varchar(500),
+    mc varchar(500),
+    primary key (sjid, yhid)
+);
+
+create table dbo.dm_xtgl_czy (
+    czyid varchar(50) not null,
+    ksid varchar(50) not null,
+    dqid_xq varchar(500),
+    dwid varchar(50),
+    ryid varchar(50),
+    xm varchar(500),
+    yhid varchar(50),
+    primary key (czyid, ksid)
+);
+
+create table dbo.dm_xtgl_xzdq (
+    dqid varchar(50) not null,
+    yhid varchar(50) not null,
+    dqfhmc varchar(500),
+    mc varchar(500),
+    primary key (dqid, yhid)
+);
+
+create table dbo.dm_yyfx_bzz (
+    bzzid integer not null,
+    lb varchar(50) not null,
+    dwid varchar(50) not null,
+    yhid varchar(50) not null,
+    bbh timestamp,
+    bzz1 integer,
+    bzz2 integer,
+    bzz3 integer,
+    cjczyid varchar(50),
+    cjczyxm varchar(500),
+    cjrq timestamp,
+    gxrq timestamp,
+    qsz1 integer,
+    qsz2 integer,
+    qsz3 integer,
+    xm varchar(500),
+    zt smallint,
+    primary key (bzzid, lb, dwid, yhid)
+);
+
+create table dbo.dm_yyfx_swbm (
+    swid varchar(50) not null,
+    yhid varchar(50) not null,
+    ajs_bb float8,
+    ajs_bin float8,
+    ajs_dan float8,
+    ajs_gan float8,
+    ajs_gu float8,
+    ajs_guang float8,
+    ajs_jie float8,
+    ajs_jing float8,
+    ajs_lai float8,
+    ajs_liang float8,
+    ajs_luo float8,
+    ajs_pu float8,
+    ajs_se float8,
+    ajs_si float8,
+    ajs_su float8,
+    ajs_td float8,
+    ajs_yl float8,
+    ajs_zl float8,
+    ajs_zu float8,
+    bbh timestamp,
+    bh varchar(500),
+    cd varchar(500),
+    cjczyid varchar(50),
+    cjczyxm varchar(500),
+    cjrq timestamp,
+    dbz float8,
+    dgc float8,
+    dl varchar(500),
+    dw boolean,
+    gai float8,
+    gxrq timestamp,
+    hf float8,
+    hlbs float8,
+    jia float8,
+    lin float8,
+    mc varchar(500),
+    mei float8,
+    meng float8,
+    na float8,
+    nks float8,
+    nl float8,
+    pysx varchar(500),
+    sb smallint,
+    sc boolean,
+    sf float8,
+    ssxw float8,
+    tie float8,
+    tong float8,
+    tshhw float8,
+    va float8,
+    vb1 float8,
+    vb12 float8,
+    vb2 float8,
+    vb6 float8,
+    vc float8,
+    vd float8,
+    ve float8,
+    xi float8,
+    xin float8,
+    xl varchar(500),
+    ys float8,
+    yssc boolean,
+    zf float8,
+    zfs float8,
+    zt smallint,
+    zw boolean,
+    primary key (swid, yhid)
+);
+
+create table dbo.dm_yyfx_tjsw (
+    tjswid varchar(50) not null,
+    yhid varchar(50) not null,
+    bbh timestamp,
+    bm varchar(500),
+    bz varchar(500),
+    cjczyid varchar(50),
+    cjczyxm varchar(500),
+    cjrq timestamp,
+    gxrq timestamp,
+    nl float8,
+    ry varchar(500),
+    sm varchar(500),
+    tjsw varchar(500),
+    yys varchar(500),
+    zt smallint,
+    primary key (tjswid, yhid)
+);
+
+create table dbo.dm_yyfx_yhdy (
+    sjid varchar(50) not null,
+    yhid varchar(50) not null,
+    bbh timestamp,
+    cjczyid varchar(50),
+    cjczyxm varchar(500),
+    cjrq timestamp,
+    cxmc varchar(500),
+    dq varchar(500),
+    dy boolean,
+    gx boolean,
+    gxdwmc varchar(500),
+    gxrq timestamp,
+    gxz varchar(500),
+    jj varchar(500),
+    ly varchar(500),
+    qsnl smallint,
+    qsyl smallint,
+    ry varchar(500),
+    sheng varchar(500),
+    sm varchar(500),
+    sp varchar(500),
+    xb varchar(500),
+    xh smallint,
+    xycs integer,
+    yf varchar(500),
+    zt smallint,
+    zznl smallint,
+    zzyl smallint,
+    primary key (sjid, yhid)
+);
+
+create table dbo.dm_yyfx_yypj (
+    pjid integer not null,
+    lb varchar(50) not null,
+    dwid varchar(50) not null,
+    yhid varchar(50) not null,
+    bbh timestamp,
+    bm varchar(500),
+    cjczyid varchar(50),
+    cjczyxm varchar(500),
+    cjrq timestamp,
+    dw varchar(500),
+    gxrq timestamp,
+    mc varchar(500),
+    ypj boolean,
+    zt smallint,
+    primary key (pjid, lb, dwid, yhid)
+);
+
+create table dbo.dm_yyfx_yyxq (
+    yyxqid varchar(50) not null,
+    yhid varchar(50) not null,
+    ajs_bb float8,
+    ajs_bb_n float8,
+    ajs_bb_v float8,
+    ajs_bin float8,
+    ajs_bin_n float8,
+    ajs_bin_v float8,
+    ajs_dan float8,
+    ajs_dan_n float8,
+    ajs_dan_v float8,
+    ajs_gan float8,
+    ajs_gan_n float8,
+    ajs_gan_v float8,
+    ajs_gu float8,
+    ajs_gu_n float8,
+    ajs_gu_v float8,
+    ajs_guang float8,
+    ajs_guang_n float8,
+    ajs_guang_v float8,
+    ajs_jie float8,
+    ajs_jie_n float8,
+    ajs_jie_v float8,
+    ajs_jing float8,
+    ajs_jing_n float8,
+    ajs_jing_v float8,
+    ajs_lai float8,
+    ajs_lai_n float8,
+    ajs_lai_v float8,
+    ajs_liang float8,
+    ajs_liang_n float8,
+    ajs_liang_v float8,
+    ajs_luo float8,
+    ajs_luo_n float8,
+    ajs_luo_v float8,
+    ajs_pu float8,
+    ajs_pu_n float8,
+    ajs_pu_v float8,
+    ajs_se float8,
+    ajs_se_n float8,
+    ajs_se_v float8,
+    ajs_si float8,
+    ajs_si_n float8,
+    ajs_si_v float8,
+    ajs_su float8,
+    ajs_su_n float8,
+    ajs_su_v float8,
+    ajs_td float8,
+    ajs_td_n float8,
+    ajs_td_v float8,
+    ajs_yl float8,
+    ajs_yl_n float8,
+    ajs_yl_v float8,
+    ajs_zl float8,
+    ajs_zl_n float8,
+    ajs_zl_v float8,
+    ajs_zu float8,
+    ajs_zu_n float8,
+    ajs_zu_v float8,
+    bbh timestamp,
+    cjczyid varchar(50),
+    cjczyxm varchar(500),
+    cjrq timestamp,
+    dbz float8,
+    dbz_n float8,
+    dbz_v float8,
+    dgc float8,
+    dgc_n float8,
+    dgc_v float8,
+    dw float8,
+    dw_n float8,
+    dw_v float8,
+    gai float8,
+    gai_n float8,
+    gai_v float8,
+    gxrq timestamp,
+    hf float8,
+    hf_n float8,
+    hf_v float8,
+    hlbs float8,
+    hlbs_n float8,
+    hlbs_v float8,
+    jia float8,
+    jia_n float8,
+    jia_v float8,
+    lb varchar(500),
+    lin float8,
+    lin_n float8,
+    lin_v float8,
+    mei float8,
+    mei_n float8,
+    mei_v float8,
+    meng float8,
+    meng_n float8,
+    meng_v float8,
+    na float8,
+    na_n float8,
+    na_v float8,
+    nks float8,
+    nks_n float8,
+    nks_v float8,
+    nl float8,
+    nl_n float8,
+    nl_v float8,
+    qsn float8,
+    qsnl float8,
+    qsy float8,
+    ry varchar(500),
+    sc numeric(18,2),
+    sc_n float8,
+    sc_v float8,
+    sf float8,
+    sf_n float8,
+    sf_v float8,
+    ssxw float8,
+    ssxw_n float8,
+    ssxw_v float8,
+    tie float8,
+    tie_n float8,
+    tie_v float8,
+    tong float8,
+    tong_n float8,
+    tong_v float8,
+    tshhw float8,
+    tshhw_n float8,
+    tshhw_v float8,
+    va float8,
+    va_n float8,
+    va_v float8,
+    vb1 float8,
+    vb12 float8,
+    vb12_n float8,
+    vb12_v float8,
+    vb1_n float8,
+    vb1_v float8,
+    vb2 float8,
+    vb2_n float8,
+    vb2_v float8,
+    vb6 float8,
+    vb6_n float8,
+    vb6_v float8,
+    vc float8,
+    vc_n float8,
+    vc_v float8,
+    vd float8,
+    vd_n float8,
+    vd_v float8,
+    ve float8,
+    ve_n float8,
+    ve_v float8,
+    xi float8,
+    xi_n float8,
+    xi_v float8,
+    xin float8,
+    xin_n float8,
+    xin_v float8,
+    ys float8,
+    ys_n float8,
+    ys_v float8,
+    yssc float8,
+    yssc_n float8,
+    yssc_v float8,
+    zf float8,
+    zf_n float8,
+    zf_v float8,
+    zfs float8,
+    zfs_n float8,
+    zfs_v float8,
+    zt smallint,
+    zw float8,
+    zw_n float8,
+    zw_v float8,
+    zzn float8,
+    zznl float8,
+    zzy float8,
+    primary key (yyxqid, yhid)
+);
+
+create table dbo.sj_jtet_bj (
+    bjid varchar(50) not null,
+    nf varchar(50) not null,
+    jj varchar(50) not null,
+    yhid varchar(50) not null,
+    bh varchar(500),
+    bm varchar(500),
+    cjczyxm varchar(500),
+    cjrq timestamp,
+    dwid varchar(50),
+    kbsj timestamp,
+    lb varchar(500),
+    mc varchar(500),
+    xq varchar(500),
+    yeyid varchar(50),
+    zt smallint,
+    primary key (bjid, nf, jj, yhid)
+);
+
+create table dbo.sj_jtet_xj (
+    xjid varchar(50) not null,
+    yhid varchar(50) not null,
+    bjid varchar(50),
+    bjxh varchar(500),
+    cjrq timestamp,
+    dwid varchar(50),
+    etid varchar(50),
+    jhr varchar(500),
+    jhr_gx varchar(500),
+    jhr_lxdh varchar(500),
+    jj varchar(500),
+    nf varchar(500),
+    nl smallint,
+    rblx varchar(500),
+    rbsj timestamp,
+    rylx varchar(500),
+    rysj timestamp,
+    xb varchar(500),
+    xm varchar(500),
+    xq varchar(500),
+    zc boolean,
+    zcczyxm varchar(500),
+    zcsj timestamp,
+    zcyy varchar(500),
+    zt smallint,
+    primary key (xjid, yhid)
+);
+
+create table dbo.sj_jtet_yey (
+    yeyid varchar(50) not null,
+    yhid varchar(50) not null,
+    bans smallint,
+    bjsmj numeric(18,2),
+    bjssbqq boolean,
+    bjy_gznx varchar(500),
+    bjy_sgpxsj varchar(500),
+    bjy_xb varchar(500),
+    bjy_xm varchar(500),
+    bjy_zc varchar(500),
+    bjys_gznx varchar(500),
+    bjys_jz smallint,
+    bjys_sgpxsj varchar(500),
+    bjys_xb varchar(500),
+    bjys_xm varchar(500),
+    bjys_zc varchar(500),
+    bjys_zz smallint,
+    bm varchar(500),
+    cjczyid varchar(50),
+    cjczyxm varchar(500),
+    cjfl varchar(500),
+    cjrq timestamp,
+    dwid varchar(50),
+    dz varchar(500),
+    frdb varchar(500),
+    fy boolean,
+    fy_zyeyid varchar(50),
+    gsd_arrdqid varchar(50),
+    gsd_dqfhmc varchar(500),
+    gsd_dqid varchar(50),
+    gsdwid_wsfwzx varchar(500),
+    gsdwid_zxxx varchar(500),
+    gszxxx varchar(500),
+    gxczyxm varchar(500),
+    gxrq timestamp,
+    jb varchar(500),
+    jbqk_bjry_bjy_pxzgq smallint,
+    jbqk_bjry_bjy_pxzwgq smallint,
+    jbqk_bjry_bjy_wpx smallint,
+    jbqk_bjry_bjys_pxzgq smallint,
+    jbqk_bjry_bjys_pxzwgq smallint,
+    jbqk_bjry_bjys_wpx smallint,
+    jbqk_bxxkz boolean,
+    jbqk_dl varchar(500),
+    jbqk_lb varchar(500),
+    jqid varchar(50),
+    jysj timestamp,
+    ksbj varchar(500),
+    last_modified timestamp,
+    ls boolean,
+    lxdh varchar(500),
+    lxr varchar(500),
+    mc varchar(500),
+    mc_jc varchar(500),
+    nf varchar(500),
+    pjnl smallint,
+    pybm varchar(500),
+    rs_bjy integer,
+    rs_byy smallint,
+    rs_byy_sgpxz smallint,
+    rs_csy smallint,
+    rs_csy_sgpxz smallint,
+    rs_js integer,
+    rs_qt smallint,
+    rs_sgz integer,
+    rs_whcd_bk smallint,
+    rs_whcd_cz smallint,
+    rs_whcd_dz smallint,
+    rs_whcd_gz smallint,
+    rs_yz smallint,
+    rs_zgzs smallint,
+    scczyid varchar(50),
+    scczyxm varchar(500),
+    scrq timestamp,
+    sj varchar(500),
+    sqtb integer,
+    ty boolean,
+    ty_sj timestamp,
+    ty_yy varchar(500),
+    wsbjhgdw boolean,
+    wsbjtzs smallint,
+    wsbjzdjq boolean,
+    xdz_arrdqid varchar(50),
+    xdz_dqfhmc varchar(500),
+    xdz_dqid varchar(50),
+    xdz_mx varchar(500),
+    xz varchar(500),
+    yeyzmc varchar(500),
+    yygl_dlss boolean,
+    yygl_ssdcfx boolean,
+    zt smallint,
+    zy boolean,
+    zyet_02 integer,
+    zyet_23 integer,
+    zyet_34 integer,
+    zyet_45 integer,
+    zyet_56 integer,
+    zyet_6 integer,
+    zyet_zs integer,
+    zzjgdm varchar(500),
+    primary key (yeyid, yhid)
+);
+
+-- 操作员权限: one row per operator, table and action (browse, add, edit, delete)
+create table dbo.dm_xtgl_czyqx (
+    czyid varchar(50) not null,
+    bm varchar(50) not null,
+    qx varchar(50) not null,
+    primary key (czyid, bm, qx)
+);
+
+-- 儿童基本资料: the child of a pupil record, with the card number kh
+create table dbo.sj_etbj_jbzl (
+    etid varchar(50) not null,
+    yhid varchar(50) not null,
+    kh varchar(50),
+    primary key (etid, yhid)
+);
+
+-- 病损名 (DM) and 病损名格式 (ET), joined on bm
+create table dbo.bz_glmk_bsm (
+    bm varchar(50) not null primary key,
+    mc varchar(500),
+    yycx varchar(50)
+);
+
+create table dbo.bz_bsmgs (
+    bm varchar(50) not null primary key,
+    bsm varchar(500)
+);
+
+create view dbo.vw_sj_jtet_xj as
+    select xj.*, jbzl.kh
+    from dbo.sj_jtet_xj xj
+    inner join dbo.sj_etbj_jbzl jbzl on jbzl.yhid = xj.yhid and jbzl.etid = xj.etid;
+
+create view dbo.vw_dm_fybj_ywzb as
+    select * from dbo.dm_fybj_ywzb;
+
+-- The one operator: department ks001 of account set yh001, unit dw001, region 110100.
+insert into dbo.dm_xtgl_czy (czyid, ksid, yhid, dwid, ryid, xm, dqid_xq)
+    values ('czy001', 'ks001', 'yh001', 'dw001', 'ry001', '管理员', '110100');
+
+-- Every right on every table that an action checks.
+insert into dbo.dm_xtgl_czyqx (czyid, bm, qx)
+    select 'czy001', bm, qx
+    from unnest(array['bz_et_bjzs', 'bz_et_bzzd_dz', 'bz_et_bzzd_hj', 'bz_et_bzzd_hl', 'bz_et_bzzd_ss',
+        'bz_et_bzzd_yy', 'bz_et_za_bjzd', 'bz_et_za_bjzdmx', 'bz_glmk_bsm', 'dm_dxpt_zsk', 'dm_et_hyjc_mb',
+        'dm_et_hyjc_mbmx', 'dm_etbj_tjyyb', 'dm_etzqfz_wspfff', 'dm_etzqfz_wsxmdm', 'dm_fybj_ywzb', 'dm_hyjcxm',
+        'dm_jtet_bjzd', 'dm_qsz_zdsm', 'dm_yyfx_bzz', 'dm_yyfx_swbm', 'dm_yyfx_tjsw', 'dm_yyfx_yhdy',
+        'dm_yyfx_yypj', 'dm_yyfx_yyxq', 'sj_etbj_jbzl', 'sj_jtet_bj', 'sj_jtet_xj', 'sj_jtet_yey']) bm,
+        unnest(array['browse', 'add', 'edit', 'delete']) qx;
+
+-- The operator's appointment reminder settings: the code edits this row and has no way to add it.
+insert into dbo.dm_etbj_tjyyb (sjid, yhid, jsts_tq, txts_tq, txts_tc)
+    values ('ettjyy', 'yh001', 7, 3, 3);
+
+-- The regions that a kindergarten's address names.
+insert into dbo.dm_xtgl_xzdq (dqid, yhid, mc, dqfhmc) values
+    ('110000', 'yh001', '北京市', '北京市'),
+    ('110100', 'yh001', '市辖区', '北京市市辖区'),
+    ('110105', 'yh001', '朝阳区', '北京市市辖区朝阳区');
