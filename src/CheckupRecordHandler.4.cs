@@ -204,8 +204,9 @@ namespace App.Etbj
             }
             // This runs after the field checks and queries the database. Because it uses
             // model.etid and model.bjid even when they are empty, it still issues a lookup for
-            // blank ids.
-            if (!string.IsNullOrEmpty(GetJtetxjXjid(model.etid, model.bjid)))
+            // blank ids. Only another pupil's row counts, so an update finds its own row and passes.
+            string xjid = GetJtetxjXjid(model.etid, model.bjid);
+            if (!string.IsNullOrEmpty(xjid) && xjid != model.xjid)
             {
                 Msg.Append("当前班级已有学籍信息!");
             }
