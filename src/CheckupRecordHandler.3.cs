@@ -576,12 +576,12 @@ namespace App.Etbj
                     StudentModel model = BusinessLayer.bSjjtetxj.GetModel(currentOperator.yhid, xjid);
                     if (model != null)
                     {
-                        // A transfer only marks the record with a reason, a time and an operator
-                        // value. The record is written back without going through JtetxjDataCheck.
+                        // A transfer only marks the record with a reason, a time and the operator's
+                        // name. The record is written back without going through JtetxjDataCheck.
                         model.zc = true;
                         model.zcyy = Convert.ToString(request["zcyy"]); 
                         model.zcsj = DateTime.Now; 
-                        model.zcczyxm =currentOperator.ryid;
+                        model.zcczyxm =currentOperator.xm;
                         BusinessLayer.bSjjtetxj.Update(model);
                         strCode = JGeneral.StatusCode._200;
                         strMsg = "转班成功";

@@ -455,7 +455,7 @@ namespace App.Etbj {
                     // by JGetDataSet.
                     ds = JDBGeneral.JImportData.JGetDataSet("yeyid", table, fields, rangeStart, rangeEnd, sortName, sortOrder, sbwhere.ToString());
                     ds.Dispose();
-                    json.Append(JGeneral.JString.DataSetToDataGrid(ds));
+                    json.Append(JGeneral.JString.DataSetToDataGridAllCount(ds));
                     strCode = StatusCode._200;
                     strMsg = "数据获取成功";
                 }

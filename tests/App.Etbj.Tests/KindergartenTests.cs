@@ -26,6 +26,7 @@ namespace App.Etbj.Tests
 
             JToken page = Site.Ok("GetJtetyeyList", Site.Seeded + "&mc=" + mc + "&page=2&pageSize=1&sortName=mc&sortOrder=asc");
             Assert.Equal(mc + "b", (string)page["rows"].Single()["mc"]);
+            Assert.Equal(2, (int)page["total"]);
             JToken hangzhou = Site.Ok("GetJtetyeyList", Site.Seeded + "&mc=" + mc + "&dqid=330100");
             Assert.Equal(new[] { mc + "c" }, hangzhou["rows"].Select(row => (string)row["mc"]));
             Assert.Equal(1, (int)hangzhou["total"]);
@@ -68,6 +69,7 @@ namespace App.Etbj.Tests
             JToken row = Site.Rows("GetJtetxjList", op).Single();
             Assert.Equal("q", (string)row["jhr"]);
             Assert.True((bool)row["zc"]);
+            Assert.Equal("测试员", (string)row["zcczyxm"]);
 
             Site.Execute("insert into etbj.dbo.sj_etbj_jbzl (etid, yhid, kh) values ('e1', @yhid, 'k1')", new { yhid });
             Assert.Equal((string)added["xjid"], (string)((JArray)Site.Ok("GetEtjbzl", op + "&kh=k1")).Single()["xjid"]);
