@@ -89,11 +89,10 @@ namespace App.Etbj
                     // Details are matched by bzzdid across the operator's yhid. With no details
                     // this adds nothing.
                     DeleteBjzdmx(bzzdid, list);
-                    // A count above 1 means at least two statements, for example a header plus one
-                    // detail, and they run together in one transaction. With 0 or 1 statements the
-                    // header is deleted with a single call instead. Success is reported even if no
-                    // row matched.
-                    if (list.Count > 1)
+                    // Any collected statements, the header and its details, run together in one
+                    // transaction. With none the header is deleted with a single call instead.
+                    // Success is reported even if no row matched.
+                    if (list.Count > 0)
                     {
                         DbHelper.ExecuteSqlTran(list);
                     }

@@ -494,18 +494,17 @@ namespace App.Etbj
         /// <param name="model"></param>
         private void YhdyModel(db.UserMapping model)
         {
-            // A zero used as the reset value for the four age fields.
+            // A zero used for the four age fields of a new row.
             short sh = 0;
             // The value must fit Int16 (−32768..32767). Larger input throws, and the catch block
             // reports it.
             model.xh = request["xh"] != null && !string.IsNullOrEmpty(request["xh"]) ? Convert.ToInt16(request["xh"]) : model.xh;
-            // Unlike the other fields, an absent or empty age resets to 0 instead of keeping the
-            // stored value. An update that omits qsnl therefore sets it to 0. The same applies to
-            // qsyl, zznl and zzyl.
-            model.qsnl = request["qsnl"] != null && !string.IsNullOrEmpty(request["qsnl"]) ? Convert.ToInt16(request["qsnl"]) : sh;
-            model.qsyl = request["qsyl"] != null && !string.IsNullOrEmpty(request["qsyl"]) ? Convert.ToInt16(request["qsyl"]) : sh;
-            model.zznl = request["zznl"] != null && !string.IsNullOrEmpty(request["zznl"]) ? Convert.ToInt16(request["zznl"]) : sh;
-            model.zzyl = request["zzyl"] != null && !string.IsNullOrEmpty(request["zzyl"]) ? Convert.ToInt16(request["zzyl"]) : sh;
+            // An absent or empty age keeps the stored value; on a new row, still at the
+            // DefaultValue sentinel, it is 0. The same applies to qsyl, zznl and zzyl.
+            model.qsnl = request["qsnl"] != null && !string.IsNullOrEmpty(request["qsnl"]) ? Convert.ToInt16(request["qsnl"]) : model.qsnl == (short)eroStandComm.DefaultValue.DefaultValueForInt64 ? sh : model.qsnl;
+            model.qsyl = request["qsyl"] != null && !string.IsNullOrEmpty(request["qsyl"]) ? Convert.ToInt16(request["qsyl"]) : model.qsyl == (short)eroStandComm.DefaultValue.DefaultValueForInt64 ? sh : model.qsyl;
+            model.zznl = request["zznl"] != null && !string.IsNullOrEmpty(request["zznl"]) ? Convert.ToInt16(request["zznl"]) : model.zznl == (short)eroStandComm.DefaultValue.DefaultValueForInt64 ? sh : model.zznl;
+            model.zzyl = request["zzyl"] != null && !string.IsNullOrEmpty(request["zzyl"]) ? Convert.ToInt16(request["zzyl"]) : model.zzyl == (short)eroStandComm.DefaultValue.DefaultValueForInt64 ? sh : model.zzyl;
             model.xb = request["xb"] == null ? model.xb : Convert.ToString(request["xb"]);
             model.ry = request["ry"] == null ? model.ry : Convert.ToString(request["ry"]);
             model.sp = request["sp"] == null ? model.sp : Convert.ToString(request["sp"]);

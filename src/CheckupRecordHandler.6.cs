@@ -228,16 +228,16 @@ namespace App.Etbj
 
 
         /// <summary>
-        /// Next record-item id for this user: the highest sjid starting with 5, plus one; 501 when
-        /// there is none. Example: highest 517 gives 518. The LIKE on sjid matches by text, so
-        /// order by sjid decides which value counts as highest.
+        /// Next record-item id for this user: the highest sjid starting with 5, other than 5 itself,
+        /// plus one; 501 when there is none. Example: highest 517 gives 518. The LIKE on sjid
+        /// matches by text, so order by sjid decides which value counts as highest.
         /// </summary>
         private int GetJtetbjzdBzzdid()
         {
             int dybzzdid = 0;
             // The user id goes into the SQL text, so its quotes are doubled by EscapeSql before
             // concatenation.
-            string sql = "select top 1 sjid from " + DbHelper._ET + ".dbo.dm_jtet_bjzd where yhid='" + EscapeSql(currentOperator.yhid) + "' and  sjid like '5%' order by sjid desc";
+            string sql = "select top 1 sjid from " + DbHelper._ET + ".dbo.dm_jtet_bjzd where yhid='" + EscapeSql(currentOperator.yhid) + "' and  sjid like '5%' and sjid!=5 order by sjid desc";
             object newppbzzdid = DbHelper.GetSingle(sql);
             if (newppbzzdid != null)
             {

@@ -255,7 +255,7 @@ namespace App.Etbj
             yypj14.lb = lb;
             yypj14.bm = "vb12";
             yypj14.mc = "维生素B12";
-            yypj14.dw = "毫克";
+            yypj14.dw = "微克";
             yypj14.ypj = true;
             yypj14.zt = (byte)0;
             yypj14.dwid = currentOperator.dwid;
@@ -289,7 +289,7 @@ namespace App.Etbj
             yypj16.lb = lb;
             yypj16.bm = "vd";
             yypj16.mc = "维生素D";
-            yypj16.dw = "毫克";
+            yypj16.dw = "微克";
             yypj16.ypj = true;
             yypj16.zt = (byte)0;
             yypj16.dwid = currentOperator.dwid;
@@ -468,7 +468,7 @@ namespace App.Etbj
             yypj27.lb = lb;
             yypj27.bm = "xi";
             yypj27.mc = "硒";
-            yypj27.dw = "毫克";
+            yypj27.dw = "微克";
             yypj27.ypj = true;
             yypj27.zt = (byte)0;
             yypj27.dwid = currentOperator.dwid;
@@ -918,8 +918,8 @@ namespace App.Etbj
                     // own user and unit, and only if lb matches the category those rows were
                     // created with.
                     dm_yyfx_yypj model = bDmyyfxyypj.GetModel(currentOperator.yhid, pjid, lb,currentOperator.dwid);
-                    // A failed ypj check and a row that isn't found both end in the same "not
-                    // found" message. strCode is not set to 200 in that branch, so only a real
+                    // A failed ypj check answers with its own message, a row that isn't found with
+                    // "not found". strCode is not set to 200 in that branch, so only a real
                     // update reports success. GetModel still runs when validation fails, because
                     // the check on validateCode comes after the lookup.
                     if (model != null && String.IsNullOrEmpty(validateCode))
@@ -934,7 +934,7 @@ namespace App.Etbj
                     }
                     else
                     {
-                        strMsg = "要修的数据不存在，请检查请求参数";
+                        strMsg = String.IsNullOrEmpty(validateCode) ? "要修的数据不存在，请检查请求参数" : validateCode;
                     }
                 }
             }

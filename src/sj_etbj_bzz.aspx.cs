@@ -234,7 +234,7 @@ namespace App.Etbj {
                 // Convert.ToInt32 throws if the stored sjid is not numeric or exceeds Int32. The
                 // caller's catch turns that into the returned message.
                 int lsh = Convert.ToInt32(obj) + 1;
-                sjid = "0" + lsh.ToString();
+                sjid = lsh.ToString().PadLeft(obj.ToString().Length, '0');
             }
             else {
                 sjid = lbid + "001";

@@ -70,7 +70,7 @@ namespace App.Etbj.Tests
             Site.Ok("UpdateYhdy", op + "&sjid=" + added["sjid"] + "&xh=3");
             JToken row = Site.Rows("GetYhdyList", op).Single();
             Assert.Equal(3, (int)row["xh"]);
-            Assert.Equal(0, (int)row["qsnl"]);
+            Assert.Equal(1, (int)row["qsnl"]);
             Site.Ok("DeleteYhdy", op + "&sjid=" + added["sjid"]);
             Assert.Empty(Site.Rows("GetYhdyList", op));
         }
@@ -96,9 +96,9 @@ namespace App.Etbj.Tests
         public void RecordItemsAreNumberedFrom501()
         {
             string op = Site.NewOperator(out string yhid);
+            Site.Execute("insert into etbj.dbo.dm_jtet_bjzd (sjid, yhid, bh) values (5, @yhid, 'not listed')", new { yhid });
             Site.Ok("AddJtetbjzd", op + "&bh=a");
             Site.Ok("AddJtetbjzd", op + "&bh=b");
-            Site.Execute("insert into etbj.dbo.dm_jtet_bjzd (sjid, yhid, bh) values (5, @yhid, 'not listed')", new { yhid });
             Assert.Equal(new[] { 501, 502 }, Site.Rows("GetJtetbjzdList", op).Select(row => (int)row["sjid"]).OrderBy(sjid => sjid));
 
             Site.Ok("UpdateJtetbjzd", op + "&sjid=501&lr=x");
@@ -116,7 +116,7 @@ namespace App.Etbj.Tests
 
             Site.Ok("UpdateYypj", op + "&pjid=5&ypj=true");
             Assert.True((bool)Site.Rows("GetYypjList", op).Single(row => (int)row["pjid"] == 5)["ypj"]);
-            Assert.Equal("要修的数据不存在，请检查请求参数", Site.Refused("UpdateYypj", op + "&pjid=5&ypj=yes"));
+            Assert.Equal("是否需要评价为空或者类型错误", Site.Refused("UpdateYypj", op + "&pjid=5&ypj=yes"));
         }
     }
 }

@@ -17,6 +17,10 @@ namespace App.Etbj.Tests
             Site.Ok("AddDxptzsk", op + "&xx=a&nl_s=1");
             Site.Ok("AddDxptzsk", op + "&xx=b&nl_s=0");
             Assert.Equal(new[] { "07002", "07001" }, Site.Rows("GetDxptzskList", op).Select(row => (string)row["sjid"]));
+            string noZero = Site.NewOperator(out _) + "&lbid=7&xx=c";
+            Site.Ok("AddDxptzsk", noZero);
+            Site.Ok("AddDxptzsk", noZero);
+            Assert.Equal(new[] { "7001", "7002" }, Site.Rows("GetDxptzskList", noZero).Select(row => (string)row["sjid"]).OrderBy(sjid => sjid));
 
             Site.Ok("UpdateDxptzsk", op + "&sjid=07001&xx=changed");
             Site.Ok("DisableDxptzsk", op + "&sjid=07001&ty=true");
