@@ -84,10 +84,10 @@ namespace App.Etbj {
         public string DisableDxptzsk() {
             try {
                 if (bLoginCzy.AppCheckOperator(currentOperator, "dm_dxpt_zsk", "edit", ref strCode, ref strMsg)) {
-                    string data = request["sjid"];
+                    string sjid = request["sjid"];
                     bool state = false;
                     dm_dxpt_zsk dxptzsk = null;
-                    string verifyResult = VerifyDisable(data, request["ty"], out state, out dxptzsk);
+                    string verifyResult = VerifyDisable(sjid, request["ty"], out state, out dxptzsk);
                     if (!string.IsNullOrEmpty(verifyResult)) {
                         strMsg = verifyResult;
                         // Returns early so that a null record is never updated.

@@ -162,8 +162,8 @@ namespace App.Etbj
                     model.cjczyxm = currentOperator.xm;
                     // Validation runs after the model is fully built, because it inspects the
                     // final values.
-                    string booling = TjswDataCheck(model);
-                    if (string.IsNullOrEmpty(booling))
+                    string msg = TjswDataCheck(model);
+                    if (string.IsNullOrEmpty(msg))
                     {
                         BusinessLayer.bDmyyfxtjsw.Add(model);
                         strCode = JGeneral.StatusCode._200;
@@ -173,7 +173,7 @@ namespace App.Etbj
                     {
                         // On validation failure nothing is written, and the joined messages become
                         // the reply text.
-                        strMsg = booling;
+                        strMsg = msg;
                     }
                 }
             }
@@ -203,8 +203,8 @@ namespace App.Etbj
                         // kept as stored.
                         TjswModel(model);
                         model.gxrq = DateTime.Now;
-                        string booling = TjswDataCheck(model);
-                        if (string.IsNullOrEmpty(booling))
+                        string msg = TjswDataCheck(model);
+                        if (string.IsNullOrEmpty(msg))
                         {
                             BusinessLayer.bDmyyfxtjsw.Update(model);
                             strCode = JGeneral.StatusCode._200;
@@ -212,7 +212,7 @@ namespace App.Etbj
                         }
                         else
                         {
-                            strMsg = booling;
+                            strMsg = msg;
                         }
                     }
                     else
@@ -391,8 +391,8 @@ namespace App.Etbj
                     model.bbh = DateTime.Now;
                     model.cjczyid = currentOperator.ryid;
                     model.cjczyxm = currentOperator.xm;
-                    string booling = YhdyDataCheck(model);
-                    if (string.IsNullOrEmpty(booling))
+                    string msg = YhdyDataCheck(model);
+                    if (string.IsNullOrEmpty(msg))
                     {
                         BusinessLayer.bDmyyfxyhdy.Add(model);
                         // The saved model, including the generated sjid, is returned so the client
@@ -403,7 +403,7 @@ namespace App.Etbj
                     }
                     else
                     {
-                        strMsg = booling;
+                        strMsg = msg;
                     }
                 }
             }
@@ -431,8 +431,8 @@ namespace App.Etbj
                     {
                         YhdyModel(model);
                         model.gxrq = DateTime.Now;
-                        string booling = YhdyDataCheck(model);
-                        if (string.IsNullOrEmpty(booling))
+                        string msg = YhdyDataCheck(model);
+                        if (string.IsNullOrEmpty(msg))
                         {
                             BusinessLayer.bDmyyfxyhdy.Update(model);
                             strCode = JGeneral.StatusCode._200;
@@ -440,7 +440,7 @@ namespace App.Etbj
                         }
                         else
                         {
-                            strMsg = booling;
+                            strMsg = msg;
                         }
                     }
                     else
@@ -560,7 +560,7 @@ namespace App.Etbj
         /// <returns></returns>
         private string GetYhdySjid(short qsnl, short qsyl, short zznl, short zzyl)
         {
-            string Yyxqid = string.Empty;
+            string sjid = string.Empty;
             // All four age parts must match exactly among zt=0 rows of this yhid. If no row
             // matches, the method returns an empty string.
             string strSql = string.Format("select  sjid from {0}.dbo.dm_yyfx_yhdy where zt=0 and yhid='{1}' and  qsnl={2}  and  qsyl={3}  and zznl={4} and zzyl={5}",
@@ -573,9 +573,9 @@ namespace App.Etbj
             object obj = JDBGeneral.DbHelper.GetSingle(strSql);
             if (obj != null)
             {
-                Yyxqid = Convert.ToString(obj);
+                sjid = Convert.ToString(obj);
             }
-            return Yyxqid;
+            return sjid;
         }
 
         /// <summary>

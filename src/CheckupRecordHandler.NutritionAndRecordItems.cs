@@ -97,7 +97,7 @@ namespace App.Etbj
                     model.yhid = currentOperator.yhid;
                     // The id is read before the insert and is not locked, so two adds at the same
                     // moment can compute the same sjid.
-                    model.sjid= GetJtetbjzdBzzdid();
+                    model.sjid= GetJtetbjzdSjid();
                     model.last_modified = DateTime.Now;
                     JtetbjzdModel(model);
                     bDmjtetbjzd.Add(model);
@@ -125,8 +125,8 @@ namespace App.Etbj
                 {
                     // Convert.ToInt32 returns 0 when sjid is absent and throws on non-numeric
                     // text, and that error message becomes the reply.
-                    int bzzdid = Convert.ToInt32(request["sjid"]);
-                    dm_jtet_bjzd model = bDmjtetbjzd.GetModel(currentOperator.yhid, bzzdid);
+                    int sjid = Convert.ToInt32(request["sjid"]);
+                    dm_jtet_bjzd model = bDmjtetbjzd.GetModel(currentOperator.yhid, sjid);
                     if (model != null)
                     {
                         model.last_modified = DateTime.Now;
@@ -157,13 +157,13 @@ namespace App.Etbj
             {
                 if (bLoginCzy.AppCheckOperator(currentOperator, "dm_jtet_bjzd", "delete", ref strCode, ref strMsg))
                 {
-                    int bzzdid = Convert.ToInt32(request["sjid"]);
-                    dm_jtet_bjzd model = bDmjtetbjzd.GetModel(currentOperator.yhid, bzzdid);
+                    int sjid = Convert.ToInt32(request["sjid"]);
+                    dm_jtet_bjzd model = bDmjtetbjzd.GetModel(currentOperator.yhid, sjid);
                     // Checking that the row exists first lets the reply say "data does not exist"
                     // instead of reporting success for a row that was never there.
                     if (model != null)
                     {
-                        bDmjtetbjzd.Delete(currentOperator.yhid, bzzdid);
+                        bDmjtetbjzd.Delete(currentOperator.yhid, sjid);
                         strCode = StatusCode._200;
                         strMsg = "删除成功";
                     }
@@ -232,24 +232,24 @@ namespace App.Etbj
         /// plus one; 501 when there is none. Example: highest 517 gives 518. The LIKE on sjid
         /// matches by text, so order by sjid decides which value counts as highest.
         /// </summary>
-        private int GetJtetbjzdBzzdid()
+        private int GetJtetbjzdSjid()
         {
-            int dybzzdid = 0;
+            int sjid = 0;
             // The user id goes into the SQL text, so its quotes are doubled by EscapeSql before
             // concatenation.
             string sql = "select top 1 sjid from " + DbHelper._ET + ".dbo.dm_jtet_bjzd where yhid='" + EscapeSql(currentOperator.yhid) + "' and  sjid like '5%' and sjid!=5 order by sjid desc";
-            object newppbzzdid = DbHelper.GetSingle(sql);
-            if (newppbzzdid != null)
+            object obj = DbHelper.GetSingle(sql);
+            if (obj != null)
             {
 
-                dybzzdid = Convert.ToInt32(newppbzzdid) + 1;
+                sjid = Convert.ToInt32(obj) + 1;
 
             }
             else
             {
-                dybzzdid = 501;
+                sjid = 501;
             }
-            return dybzzdid;
+            return sjid;
         }
 
 

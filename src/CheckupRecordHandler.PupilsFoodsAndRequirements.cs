@@ -570,7 +570,7 @@ namespace App.Etbj
                     // The id is generated from the operator's dwid before binding, so the form
                     // cannot choose it.
                     model.yyxqid = JImportData.GetTableid(currentOperator.dwid);
-                    BindFormModel(model);
+                    YyxqModel(model);
                     model.zt = 0;
                     model.cjrq = DateTime.Now;
                     model.bbh = DateTime.Now;
@@ -614,14 +614,14 @@ namespace App.Etbj
                     if (model != null)
                     {
                         // The stored start and end age (years and months) are captured before
-                        // BindFormModel overwrites them. This lets YyxqDataCheck compare the new
+                        // YyxqModel overwrites them. This lets YyxqDataCheck compare the new
                         // range with the old one, so reordering these lines would pass the new
                         // values twice.
                         double qsn = model.qsn;
                         double qsy = model.qsy;
                         double zzn = model.zzn;
                         double zzy = model.zzy;
-                        BindFormModel(model);
+                        YyxqModel(model);
                         model.gxrq = DateTime.Now;
                         string msg = YyxqDataCheck(model, 2, qsn, qsy, zzn, zzy);
                         if (string.IsNullOrEmpty(msg))

@@ -46,7 +46,7 @@ namespace App.Etbj
         /// The model is then left with every field before that point already replaced and every
         /// field after it untouched, and the caller should not save it after such a failure.
         /// </summary>
-        private void BindFormModel(AgeRange model)
+        private void YyxqModel(AgeRange model)
         {
             // The text fields only check for null, unlike the numeric ones. A field sent as an
             // empty string therefore replaces the stored text with an empty string rather than

@@ -109,11 +109,11 @@ namespace App.Etbj
                     bz_et_bzzd_dz model = new bz_et_bzzd_dz();
                     model.yhid = currentOperator.yhid;
                     // A new id is made from the operator's dwid before the request fields are
-                    // bound. BindStandardItemLink replaces it with any bzzdmxid the client sends.
+                    // bound. BzzddzModel replaces it with any bzzdmxid the client sends.
                     model.bzzdmxid = JImportData.GetTableid (currentOperator.dwid);
                    
                     model.last_modified = DateTime.Now;
-                    BindStandardItemLink(model);
+                    BzzddzModel(model);
                     bBzetbzzddz.Add(model);
                     strCode = StatusCode._200;
                     strMsg = "新增成功";
@@ -146,7 +146,7 @@ namespace App.Etbj
                     {
                       
                         model.last_modified = DateTime.Now;
-                        BindStandardItemLink(model);
+                        BzzddzModel(model);
                         bBzetbzzddz.Update(model);
                         strCode = StatusCode._200;
                         strMsg = "修改成功";
@@ -228,7 +228,7 @@ namespace App.Etbj
 
 
         }
-        private void BindStandardItemLink(bz_et_bzzd_dz model)
+        private void BzzddzModel(bz_et_bzzd_dz model)
         {
             // Each field is copied only when the request carries it, so an update leaves absent
             // fields as stored. A field sent empty still overwrites the old value with an empty
@@ -346,7 +346,7 @@ namespace App.Etbj
             return result;
         }
         /// <summary>
-        /// Same binding rules as BindStandardItemLink: absent fields are kept, empty strings
+        /// Same binding rules as BzzddzModel: absent fields are kept, empty strings
         /// overwrite, and an empty xh is ignored.
         /// </summary>
         private void BzzdyyModel(bz_et_bzzd_yy model)
