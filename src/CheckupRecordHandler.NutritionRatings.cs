@@ -38,7 +38,7 @@ namespace App.Etbj
             // Energy, water, protein and fat are evaluated by default.
             yypj1.ypj = true;
             // Every default row starts with zt set to 0.
-            yypj1.zt = (byte)0;
+            yypj1.zt = 0;
             yypj1.dwid = currentOperator.dwid;
             // cjrq and bbh each read DateTime.Now separately, so within one row they can differ by
             // a few ticks. Rows created later in the list also get later times.
@@ -56,7 +56,7 @@ namespace App.Etbj
             yypj2.mc = "水分";
             yypj2.dw = "克";
             yypj2.ypj = true;
-            yypj2.zt = (byte)0;
+            yypj2.zt = 0;
             yypj2.dwid = currentOperator.dwid;
             yypj2.cjrq = DateTime.Now;
             yypj2.bbh = DateTime.Now;
@@ -72,7 +72,7 @@ namespace App.Etbj
             yypj3.mc = "蛋白质";
             yypj3.dw = "克";
             yypj3.ypj = true;
-            yypj3.zt = (byte)0;
+            yypj3.zt = 0;
             yypj3.dwid = currentOperator.dwid;
             yypj3.cjrq = DateTime.Now;
             yypj3.bbh = DateTime.Now;
@@ -88,7 +88,7 @@ namespace App.Etbj
             yypj4.mc = "脂肪";
             yypj4.dw = "克";
             yypj4.ypj = true;
-            yypj4.zt = (byte)0;
+            yypj4.zt = 0;
             yypj4.dwid = currentOperator.dwid;
             yypj4.cjrq = DateTime.Now;
             yypj4.bbh = DateTime.Now;
@@ -106,7 +106,7 @@ namespace App.Etbj
             // Dietary fibre, carbohydrate (pjid 6) and ash (pjid 7) are stored but not evaluated
             // by default. Staff can switch them on later through UpdateYypj.
             yypj5.ypj = false;
-            yypj5.zt = (byte)0;
+            yypj5.zt = 0;
             yypj5.dwid = currentOperator.dwid;
             yypj5.cjrq = DateTime.Now;
             yypj5.bbh = DateTime.Now;
@@ -122,7 +122,7 @@ namespace App.Etbj
             yypj6.mc = "碳水化合物";
             yypj6.dw = "克";
             yypj6.ypj = false;
-            yypj6.zt = (byte)0;
+            yypj6.zt = 0;
             yypj6.dwid = currentOperator.dwid;
             yypj6.cjrq = DateTime.Now;
             yypj6.bbh = DateTime.Now;
@@ -138,7 +138,7 @@ namespace App.Etbj
             yypj7.mc = "灰分";
             yypj7.dw = "克";
             yypj7.ypj = false;
-            yypj7.zt = (byte)0;
+            yypj7.zt = 0;
             yypj7.dwid = currentOperator.dwid;
             yypj7.cjrq = DateTime.Now;
             yypj7.bbh = DateTime.Now;
@@ -157,7 +157,7 @@ namespace App.Etbj
             // From carotene (pjid 8) through selenium (pjid 27), every vitamin and mineral is
             // evaluated by default.
             yypj8.ypj = true;
-            yypj8.zt = (byte)0;
+            yypj8.zt = 0;
             yypj8.dwid = currentOperator.dwid;
             yypj8.cjrq = DateTime.Now;
             yypj8.bbh = DateTime.Now;
@@ -176,7 +176,7 @@ namespace App.Etbj
             yypj9.mc = "视黄醇(Va)";
             yypj9.dw = "微克";
             yypj9.ypj = true;
-            yypj9.zt = (byte)0;
+            yypj9.zt = 0;
             yypj9.dwid = currentOperator.dwid;
             yypj9.cjrq = DateTime.Now;
             yypj9.bbh = DateTime.Now;
@@ -192,7 +192,7 @@ namespace App.Etbj
             yypj10.mc = "硫胺素(Vb1)";
             yypj10.dw = "毫克";
             yypj10.ypj = true;
-            yypj10.zt = (byte)0;
+            yypj10.zt = 0;
             yypj10.dwid = currentOperator.dwid;
             yypj10.cjrq = DateTime.Now;
             yypj10.bbh = DateTime.Now;
@@ -208,7 +208,7 @@ namespace App.Etbj
             yypj11.mc = "核黄素(Vb2)";
             yypj11.dw = "毫克";
             yypj11.ypj = true;
-            yypj11.zt = (byte)0;
+            yypj11.zt = 0;
             yypj11.dwid = currentOperator.dwid;
             yypj11.cjrq = DateTime.Now;
             yypj11.bbh = DateTime.Now;
@@ -224,7 +224,7 @@ namespace App.Etbj
             yypj12.mc = "尼克酸(烟酸,Vpp)";
             yypj12.dw = "毫克";
             yypj12.ypj = true;
-            yypj12.zt = (byte)0;
+            yypj12.zt = 0;
             yypj12.dwid = currentOperator.dwid;
             yypj12.cjrq = DateTime.Now;
             yypj12.bbh = DateTime.Now;
@@ -240,7 +240,7 @@ namespace App.Etbj
             yypj13.mc = "维生素B6";
             yypj13.dw = "毫克";
             yypj13.ypj = true;
-            yypj13.zt = (byte)0;
+            yypj13.zt = 0;
             yypj13.dwid = currentOperator.dwid;
             yypj13.cjrq = DateTime.Now;
             yypj13.bbh = DateTime.Now;
@@ -257,7 +257,7 @@ namespace App.Etbj
             yypj14.mc = "维生素B12";
             yypj14.dw = "微克";
             yypj14.ypj = true;
-            yypj14.zt = (byte)0;
+            yypj14.zt = 0;
             yypj14.dwid = currentOperator.dwid;
             yypj14.cjrq = DateTime.Now;
             yypj14.bbh = DateTime.Now;
@@ -274,7 +274,7 @@ namespace App.Etbj
             yypj15.mc = "维生素C";
             yypj15.dw = "毫克";
             yypj15.ypj = true;
-            yypj15.zt = (byte)0;
+            yypj15.zt = 0;
             yypj15.dwid = currentOperator.dwid;
             yypj15.cjrq = DateTime.Now;
             yypj15.bbh = DateTime.Now;
@@ -291,7 +291,7 @@ namespace App.Etbj
             yypj16.mc = "维生素D";
             yypj16.dw = "微克";
             yypj16.ypj = true;
-            yypj16.zt = (byte)0;
+            yypj16.zt = 0;
             yypj16.dwid = currentOperator.dwid;
             yypj16.cjrq = DateTime.Now;
             yypj16.bbh = DateTime.Now;
@@ -307,7 +307,7 @@ namespace App.Etbj
             yypj17.mc = "维生素E";
             yypj17.dw = "毫克";
             yypj17.ypj = true;
-            yypj17.zt = (byte)0;
+            yypj17.zt = 0;
             yypj17.dwid = currentOperator.dwid;
             yypj17.cjrq = DateTime.Now;
             yypj17.bbh = DateTime.Now;
@@ -324,7 +324,7 @@ namespace App.Etbj
             yypj18.mc = "钾";
             yypj18.dw = "毫克";
             yypj18.ypj = true;
-            yypj18.zt = (byte)0;
+            yypj18.zt = 0;
             yypj18.dwid = currentOperator.dwid;
             yypj18.cjrq = DateTime.Now;
             yypj18.bbh = DateTime.Now;
@@ -340,7 +340,7 @@ namespace App.Etbj
             yypj19.mc = "钠";
             yypj19.dw = "毫克";
             yypj19.ypj = true;
-            yypj19.zt = (byte)0;
+            yypj19.zt = 0;
             yypj19.dwid = currentOperator.dwid;
             yypj19.cjrq = DateTime.Now;
             yypj19.bbh = DateTime.Now;
@@ -356,7 +356,7 @@ namespace App.Etbj
             yypj20.mc = "钙";
             yypj20.dw = "毫克";
             yypj20.ypj = true;
-            yypj20.zt = (byte)0;
+            yypj20.zt = 0;
             yypj20.dwid = currentOperator.dwid;
             yypj20.cjrq = DateTime.Now;
             yypj20.bbh = DateTime.Now;
@@ -372,7 +372,7 @@ namespace App.Etbj
             yypj21.mc = "镁";
             yypj21.dw = "毫克";
             yypj21.ypj = true;
-            yypj21.zt = (byte)0;
+            yypj21.zt = 0;
             yypj21.dwid = currentOperator.dwid;
             yypj21.cjrq = DateTime.Now;
             yypj21.bbh = DateTime.Now;
@@ -388,7 +388,7 @@ namespace App.Etbj
             yypj22.mc = "铁";
             yypj22.dw = "毫克";
             yypj22.ypj = true;
-            yypj22.zt = (byte)0;
+            yypj22.zt = 0;
             yypj22.dwid = currentOperator.dwid;
             yypj22.cjrq = DateTime.Now;
             yypj22.bbh = DateTime.Now;
@@ -405,7 +405,7 @@ namespace App.Etbj
             yypj23.mc = "锰";
             yypj23.dw = "毫克";
             yypj23.ypj = true;
-            yypj23.zt = (byte)0;
+            yypj23.zt = 0;
             yypj23.dwid = currentOperator.dwid;
             yypj23.cjrq = DateTime.Now;
             yypj23.bbh = DateTime.Now;
@@ -421,7 +421,7 @@ namespace App.Etbj
             yypj24.mc = "锌";
             yypj24.dw = "毫克";
             yypj24.ypj = true;
-            yypj24.zt = (byte)0;
+            yypj24.zt = 0;
             yypj24.dwid = currentOperator.dwid;
             yypj24.cjrq = DateTime.Now;
             yypj24.bbh = DateTime.Now;
@@ -437,7 +437,7 @@ namespace App.Etbj
             yypj25.mc = "铜";
             yypj25.dw = "毫克";
             yypj25.ypj = true;
-            yypj25.zt = (byte)0;
+            yypj25.zt = 0;
             yypj25.dwid = currentOperator.dwid;
             yypj25.cjrq = DateTime.Now;
             yypj25.bbh = DateTime.Now;
@@ -453,7 +453,7 @@ namespace App.Etbj
             yypj26.mc = "磷";
             yypj26.dw = "毫克";
             yypj26.ypj = true;
-            yypj26.zt = (byte)0;
+            yypj26.zt = 0;
             yypj26.dwid = currentOperator.dwid;
             yypj26.cjrq = DateTime.Now;
             yypj26.bbh = DateTime.Now;
@@ -470,7 +470,7 @@ namespace App.Etbj
             yypj27.mc = "硒";
             yypj27.dw = "微克";
             yypj27.ypj = true;
-            yypj27.zt = (byte)0;
+            yypj27.zt = 0;
             yypj27.dwid = currentOperator.dwid;
             yypj27.cjrq = DateTime.Now;
             yypj27.bbh = DateTime.Now;
@@ -489,7 +489,7 @@ namespace App.Etbj
             // From pjid 28 onward, fatty acids, cholesterol, the amino acids and the food groups
             // are all created with evaluation switched off.
             yypj28.ypj = false;
-            yypj28.zt = (byte)0;
+            yypj28.zt = 0;
             yypj28.dwid = currentOperator.dwid;
             yypj28.cjrq = DateTime.Now;
             yypj28.bbh = DateTime.Now;
@@ -506,7 +506,7 @@ namespace App.Etbj
             yypj29.mc = "胆固醇";
             yypj29.dw = "克";
             yypj29.ypj = false;
-            yypj29.zt = (byte)0;
+            yypj29.zt = 0;
             yypj29.dwid = currentOperator.dwid;
             yypj29.cjrq = DateTime.Now;
             yypj29.bbh = DateTime.Now;
@@ -525,7 +525,7 @@ namespace App.Etbj
             yypj30.mc = "氨基酸";
             yypj30.dw = "毫克";
             yypj30.ypj = false;
-            yypj30.zt = (byte)0;
+            yypj30.zt = 0;
             yypj30.dwid = currentOperator.dwid;
             yypj30.cjrq = DateTime.Now;
             yypj30.bbh = DateTime.Now;
@@ -541,7 +541,7 @@ namespace App.Etbj
             yypj31.mc = "异亮氨酸";
             yypj31.dw = "毫克";
             yypj31.ypj = false;
-            yypj31.zt = (byte)0;
+            yypj31.zt = 0;
             yypj31.dwid = currentOperator.dwid;
             yypj31.cjrq = DateTime.Now;
             yypj31.bbh = DateTime.Now;
@@ -557,7 +557,7 @@ namespace App.Etbj
             yypj32.mc = "亮氨酸";
             yypj32.dw = "毫克";
             yypj32.ypj = false;
-            yypj32.zt = (byte)0;
+            yypj32.zt = 0;
             yypj32.dwid = currentOperator.dwid;
             yypj32.cjrq = DateTime.Now;
             yypj32.bbh = DateTime.Now;
@@ -573,7 +573,7 @@ namespace App.Etbj
             yypj33.mc = "赖氨酸";
             yypj33.dw = "毫克";
             yypj33.ypj = false;
-            yypj33.zt = (byte)0;
+            yypj33.zt = 0;
             yypj33.dwid = currentOperator.dwid;
             yypj33.cjrq = DateTime.Now;
             yypj33.bbh = DateTime.Now;
@@ -589,7 +589,7 @@ namespace App.Etbj
             yypj34.mc = "蛋氨酸";
             yypj34.dw = "毫克";
             yypj34.ypj = false;
-            yypj34.zt = (byte)0;
+            yypj34.zt = 0;
             yypj34.dwid = currentOperator.dwid;
             yypj34.cjrq = DateTime.Now;
             yypj34.bbh = DateTime.Now;
@@ -605,7 +605,7 @@ namespace App.Etbj
             yypj35.mc = "胱氨酸";
             yypj35.dw = "毫克";
             yypj35.ypj = false;
-            yypj35.zt = (byte)0;
+            yypj35.zt = 0;
             yypj35.dwid = currentOperator.dwid;
             yypj35.cjrq = DateTime.Now;
             yypj35.bbh = DateTime.Now;
@@ -621,7 +621,7 @@ namespace App.Etbj
             yypj36.mc = "苯丙氨酸";
             yypj36.dw = "毫克";
             yypj36.ypj = false;
-            yypj36.zt = (byte)0;
+            yypj36.zt = 0;
             yypj36.dwid = currentOperator.dwid;
             yypj36.cjrq = DateTime.Now;
             yypj36.bbh = DateTime.Now;
@@ -637,7 +637,7 @@ namespace App.Etbj
             yypj37.mc = "酪氨酸";
             yypj37.dw = "毫克";
             yypj37.ypj = false;
-            yypj37.zt = (byte)0;
+            yypj37.zt = 0;
             yypj37.dwid = currentOperator.dwid;
             yypj37.cjrq = DateTime.Now;
             yypj37.bbh = DateTime.Now;
@@ -653,7 +653,7 @@ namespace App.Etbj
             yypj38.mc = "苏氨酸";
             yypj38.dw = "毫克";
             yypj38.ypj = false;
-            yypj38.zt = (byte)0;
+            yypj38.zt = 0;
             yypj38.dwid = currentOperator.dwid;
             yypj38.cjrq = DateTime.Now;
             yypj38.bbh = DateTime.Now;
@@ -669,7 +669,7 @@ namespace App.Etbj
             yypj39.mc = "色氨酸";
             yypj39.dw = "毫克";
             yypj39.ypj = false;
-            yypj39.zt = (byte)0;
+            yypj39.zt = 0;
             yypj39.dwid = currentOperator.dwid;
             yypj39.cjrq = DateTime.Now;
             yypj39.bbh = DateTime.Now;
@@ -685,7 +685,7 @@ namespace App.Etbj
             yypj40.mc = "缬氨酸";
             yypj40.dw = "毫克";
             yypj40.ypj = false;
-            yypj40.zt = (byte)0;
+            yypj40.zt = 0;
             yypj40.dwid = currentOperator.dwid;
             yypj40.cjrq = DateTime.Now;
             yypj40.bbh = DateTime.Now;
@@ -701,7 +701,7 @@ namespace App.Etbj
             yypj41.mc = "精氨酸";
             yypj41.dw = "毫克";
             yypj41.ypj = false;
-            yypj41.zt = (byte)0;
+            yypj41.zt = 0;
             yypj41.dwid = currentOperator.dwid;
             yypj41.cjrq = DateTime.Now;
             yypj41.bbh = DateTime.Now;
@@ -717,7 +717,7 @@ namespace App.Etbj
             yypj42.mc = "组氨酸";
             yypj42.dw = "毫克";
             yypj42.ypj = false;
-            yypj42.zt = (byte)0;
+            yypj42.zt = 0;
             yypj42.dwid = currentOperator.dwid;
             yypj42.cjrq = DateTime.Now;
             yypj42.bbh = DateTime.Now;
@@ -734,7 +734,7 @@ namespace App.Etbj
             yypj43.mc = "丙氨酸";
             yypj43.dw = "毫克";
             yypj43.ypj = false;
-            yypj43.zt = (byte)0;
+            yypj43.zt = 0;
             yypj43.dwid = currentOperator.dwid;
             yypj43.cjrq = DateTime.Now;
             yypj43.bbh = DateTime.Now;
@@ -750,7 +750,7 @@ namespace App.Etbj
             yypj44.mc = "天冬氨酸";
             yypj44.dw = "毫克";
             yypj44.ypj = false;
-            yypj44.zt = (byte)0;
+            yypj44.zt = 0;
             yypj44.dwid = currentOperator.dwid;
             yypj44.cjrq = DateTime.Now;
             yypj44.bbh = DateTime.Now;
@@ -766,7 +766,7 @@ namespace App.Etbj
             yypj45.mc = "谷氨酸";
             yypj45.dw = "毫克";
             yypj45.ypj = false;
-            yypj45.zt = (byte)0;
+            yypj45.zt = 0;
             yypj45.dwid = currentOperator.dwid;
             yypj45.cjrq = DateTime.Now;
             yypj45.bbh = DateTime.Now;
@@ -782,7 +782,7 @@ namespace App.Etbj
             yypj46.mc = "甘氨酸";
             yypj46.dw = "毫克";
             yypj46.ypj = false;
-            yypj46.zt = (byte)0;
+            yypj46.zt = 0;
             yypj46.dwid = currentOperator.dwid;
             yypj46.cjrq = DateTime.Now;
             yypj46.bbh = DateTime.Now;
@@ -798,7 +798,7 @@ namespace App.Etbj
             yypj47.mc = "脯氨酸";
             yypj47.dw = "毫克";
             yypj47.ypj = false;
-            yypj47.zt = (byte)0;
+            yypj47.zt = 0;
             yypj47.dwid = currentOperator.dwid;
             yypj47.cjrq = DateTime.Now;
             yypj47.bbh = DateTime.Now;
@@ -814,7 +814,7 @@ namespace App.Etbj
             yypj48.mc = "丝氨酸";
             yypj48.dw = "毫克";
             yypj48.ypj = false;
-            yypj48.zt = (byte)0;
+            yypj48.zt = 0;
             yypj48.dwid = currentOperator.dwid;
             yypj48.cjrq = DateTime.Now;
             yypj48.bbh = DateTime.Now;
@@ -832,7 +832,7 @@ namespace App.Etbj
             yypj49.mc = "动物性食品";
             yypj49.dw = "克";
             yypj49.ypj = false;
-            yypj49.zt = (byte)0;
+            yypj49.zt = 0;
             yypj49.dwid = currentOperator.dwid;
             yypj49.cjrq = DateTime.Now;
             yypj49.bbh = DateTime.Now;
@@ -848,7 +848,7 @@ namespace App.Etbj
             yypj50.mc = "植物性食品";
             yypj50.dw = "克";
             yypj50.ypj = false;
-            yypj50.zt = (byte)0;
+            yypj50.zt = 0;
             yypj50.dwid = currentOperator.dwid;
             yypj50.cjrq = DateTime.Now;
             yypj50.bbh = DateTime.Now;
@@ -864,7 +864,7 @@ namespace App.Etbj
             yypj51.mc = "蔬菜";
             yypj51.dw = "克";
             yypj51.ypj = false;
-            yypj51.zt = (byte)0;
+            yypj51.zt = 0;
             yypj51.dwid = currentOperator.dwid;
             yypj51.cjrq = DateTime.Now;
             yypj51.bbh = DateTime.Now;
@@ -880,7 +880,7 @@ namespace App.Etbj
             yypj52.mc = "有色蔬菜";
             yypj52.dw = "克";
             yypj52.ypj = false;
-            yypj52.zt = (byte)0;
+            yypj52.zt = 0;
             yypj52.dwid = currentOperator.dwid;
             yypj52.cjrq = DateTime.Now;
             yypj52.bbh = DateTime.Now;

@@ -93,8 +93,7 @@ namespace App.Etbj
             // strCode starts as 400 in the constructor and is raised to 200 only on success, so a
             // failed permission check, a missing record or an exception all come back as 400 with
             // strMsg explaining why.
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
         }
         /// <summary>
         /// 诊断定值新增
@@ -123,8 +122,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
 
 
         }
@@ -161,8 +159,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
         }
         /// <summary>
         /// 诊断定值删除
@@ -194,8 +191,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
         }
         /// <summary>
         /// 查询诊断定值
@@ -223,8 +219,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
 
 
         }
@@ -275,8 +270,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
 
 
         }
@@ -311,8 +305,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
         }
         /// <summary>
         /// 诊断预约项目删除
@@ -342,8 +335,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
         }
         /// <summary>
         /// Same binding rules as BzzddzModel: absent fields are kept, empty strings
@@ -383,8 +375,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
 
 
         }
@@ -419,8 +410,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
 
 
         }
@@ -455,8 +445,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
         }
         /// <summary>
         /// 诊断非预约项目删除
@@ -486,8 +475,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
         }
         /// <summary>
         /// Same binding rules as the other detail tables: a field missing from the request keeps
@@ -528,8 +516,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
 
 
         }
@@ -562,8 +549,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
 
 
         }
@@ -598,8 +584,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
         }
         /// <summary>
         /// 诊断复查删除
@@ -629,8 +614,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
         }
         /// <summary>
         /// Same binding rules as the other detail tables: a field missing from the request keeps
@@ -670,8 +654,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
 
 
         }
@@ -706,8 +689,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
 
 
         }
@@ -742,8 +724,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
         }
         /// <summary>
         /// 诊断管控目标删除
@@ -773,8 +754,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
         }
         /// <summary>
         /// Same binding rules as the other detail tables: a field missing from the request keeps
@@ -814,8 +794,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
 
 
         }
@@ -864,8 +843,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
         }
 
         public string UpdateBjzs()
@@ -908,8 +886,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
         }
 
         public string DeleteBjzs()
@@ -936,8 +913,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
         }
         private void BjzsModel(bz_et_bjzs model)
         {
@@ -988,8 +964,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
         }
         /// <summary>
         /// Collects every failed rule into one string instead of stopping at the first one, so the
@@ -1076,8 +1051,7 @@ namespace App.Etbj
             {
                 strMsg = JString.ReplaceAll(excep.Message.ToString());
             }
-            string result = JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
-            return result;
+            return JString.CallBackCode(strCode, strMsg, "data", json.ToString().TrimEnd(','));
         }
 
 
