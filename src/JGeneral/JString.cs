@@ -97,14 +97,6 @@ namespace JGeneral
         }
 
         /// <summary>
-        /// {"total":N,"rows":[…]} of the first table, N being its row count.
-        /// </summary>
-        public static string DataSetToDataGrid(DataSet ds)
-        {
-            return DataGrid(ds.Tables[0], ds.Tables[0].Rows.Count);
-        }
-
-        /// <summary>
         /// {"total":N,"rows":[…]} of the first table, N being the count that the second table holds.
         /// </summary>
         public static string DataSetToDataGridAllCount(DataSet ds)
