@@ -49,49 +49,14 @@ create table dbo.bz_et_bzzd_dz (
     primary key (bzzdmxid, yhid)
 );
 
-create table dbo.bz_et_bzzd_hj (
-    bzzdmxid varchar(50) not null,
-    yhid varchar(50) not null,
-    bzzdid varchar(50),
-    last_modified timestamp,
-    sm varchar(500),
-    xh integer,
-    zd varchar(500),
-    primary key (bzzdmxid, yhid)
-);
+-- The other diagnosis details (hj, hl, ss, yy) have the columns and key of bz_et_bzzd_dz.
+create table dbo.bz_et_bzzd_hj (like dbo.bz_et_bzzd_dz including all);
 
-create table dbo.bz_et_bzzd_hl (
-    bzzdmxid varchar(50) not null,
-    yhid varchar(50) not null,
-    bzzdid varchar(50),
-    last_modified timestamp,
-    sm varchar(500),
-    xh integer,
-    zd varchar(500),
-    primary key (bzzdmxid, yhid)
-);
+create table dbo.bz_et_bzzd_hl (like dbo.bz_et_bzzd_dz including all);
 
-create table dbo.bz_et_bzzd_ss (
-    bzzdmxid varchar(50) not null,
-    yhid varchar(50) not null,
-    bzzdid varchar(50),
-    last_modified timestamp,
-    sm varchar(500),
-    xh integer,
-    zd varchar(500),
-    primary key (bzzdmxid, yhid)
-);
+create table dbo.bz_et_bzzd_ss (like dbo.bz_et_bzzd_dz including all);
 
-create table dbo.bz_et_bzzd_yy (
-    bzzdmxid varchar(50) not null,
-    yhid varchar(50) not null,
-    bzzdid varchar(50),
-    last_modified timestamp,
-    sm varchar(500),
-    xh integer,
-    zd varchar(500),
-    primary key (bzzdmxid, yhid)
-);
+create table dbo.bz_et_bzzd_yy (like dbo.bz_et_bzzd_dz including all);
 
 create table dbo.bz_et_za_bjzd (
     bzzdid varchar(50) not null,
